@@ -126,7 +126,7 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.NextFrame();
-            var scripts = SceneManager.Active().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            var scripts = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (var script in scripts.Where(s => !s.started))
             {
                 script.started = true;
@@ -134,9 +134,11 @@ namespace UnityEngine
             }
             foreach (var script in scripts) script.Call("Update");
             foreach (var script in scripts) script.ResumeCoroutines();
+            var camera = Camera.main;
+            if (camera == null) return;
             var source = new RenderTexture(Screen.width, Screen.height) { name = "source" };
             var destination = new RenderTexture(Screen.width, Screen.height) { name = "destination" };
-            foreach (var script in Camera.main?.gameObject.components.OfType<MonoBehaviour>() ?? [])
+            foreach (var script in camera.gameObject.components.OfType<MonoBehaviour>())
                 script.Call("OnRenderImage", source, destination);
         }
     }
