@@ -7,8 +7,9 @@ public class SceneManagerScript : MonoBehaviour
     public void ReloadScene()
     {
         string currentSceneName = SceneManager.GetActiveScene().name;
-        // Loading by name reloads the active scene from scratch; a timeScale of 0 left by
-        // PauseScene carries over into the reloaded scene.
+        // Loading by name reloads the active scene from scratch; game time runs again, even when
+        // PauseScene froze it.
+        Time.timeScale = 1f;
         SceneManager.LoadScene(currentSceneName);
         Debug.Log("Scene reloaded successfully.");
     }
@@ -38,6 +39,7 @@ public class SceneManagerScript : MonoBehaviour
     // Method to load a specific scene by name
     public void LoadScene(string sceneName)
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene(sceneName);
         Debug.Log($"Scene {sceneName} loaded successfully.");
     }

@@ -264,10 +264,14 @@ public class JobTests
     {
         Application.quitting += () => raised++;
         var scenes = Add<SceneManagerScript>("scene manager");
+        scenes.PauseScene();
         scenes.LoadScene("Level 2");
+        Assert.Equal(1, Time.timeScale);
         Assert.Null(GameObject.Find("scene manager"));
         new GameObject("ball");
+        scenes.PauseScene();
         scenes.ReloadScene();
+        Assert.Equal(1, Time.timeScale);
         Assert.Equal("Level 2", SceneManager.GetActiveScene().name);
         Assert.Null(GameObject.Find("ball"));
         scenes.PauseScene();
@@ -276,7 +280,7 @@ public class JobTests
         Assert.Equal(1, Time.timeScale);
         scenes.ExitGame();
         Assert.Equal(1, raised);
-        Assert.Equal("Scene Level 2 loaded successfully.\nScene reloaded successfully.\nScene paused.\nScene resumed.\n",
+        Assert.Equal("Scene paused.\nScene Level 2 loaded successfully.\nScene paused.\nScene reloaded successfully.\nScene paused.\nScene resumed.\n",
             log.ToString());
     }
 
