@@ -23,10 +23,10 @@ public class BubbleController2D : MonoBehaviour
         currentVelocity = Vector2.Lerp(currentVelocity, Vector2.up * moveSpeed, smoothness * Time.deltaTime);
 
         // Apply a simulated gravity effect (decreasing upward speed)
-        currentVelocity *= gravityScale;
+        currentVelocity *= Mathf.Pow(gravityScale, Time.deltaTime);
 
-        // Apply drag effect over time to slow down the movement
-        currentVelocity *= dragAmount;
+        // Apply drag effect over time to slow down the movement (per second, at any frame rate)
+        currentVelocity *= Mathf.Pow(dragAmount, Time.deltaTime);
 
         // Update the bubble's position in world space considering the local rotation
         transform.Translate(currentVelocity * Time.deltaTime, Space.Self);

@@ -53,6 +53,7 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Sin(float f) => MathF.Sin(f);
+        public static float Pow(float f, float p) => MathF.Pow(f, p);
     }
 
     public static class Random

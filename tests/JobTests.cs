@@ -186,8 +186,8 @@ public class JobTests
         var calm = Add<BubbleController2D>("calm");
         var hit = new[] { 1, 2, 3, 4, 5, 6, 7, 8 }.Select(i => Add<BubbleController2D>("hit " + i)).ToList();
         Engine.Frame(0.1f);
-        // halfway from 0 to 1 up, times gravityScale and dragAmount
-        Assert.Equal(0.5f * 0.98f * 0.95f * 0.1f, calm.transform.position.y, 5);
+        // halfway from 0 to 1 up, times gravityScale and dragAmount per second
+        Assert.Equal(0.5f * MathF.Pow(0.98f * 0.95f, 0.1f) * 0.1f, calm.transform.position.y, 5);
         var cloud = new Collision2D(new GameObject("cloud") { tag = "Cloud" });
         hit.ForEach(bubble => bubble.gameObject.SendMessage("OnCollisionEnter2D", cloud));
         Engine.Frame(0.1f);
