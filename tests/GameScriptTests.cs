@@ -7,14 +7,14 @@ using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>One test a job of ../shared/JOBS.md, then the branches the jobs rest on. The engine's
-/// stand-in plays the frames; collisions are delivered with SendMessage.</summary>
-public class JobTests
+/// <summary>What each script of src/ does, and the branches it rests on. The engine's stand-in
+/// plays the frames; collisions are delivered with SendMessage.</summary>
+public class GameScriptTests
 {
     readonly StringWriter log = new StringWriter();
     int raised;
 
-    public JobTests()
+    public GameScriptTests()
     {
         SceneManager.LoadScene("Main");
         Time.timeScale = 1;
