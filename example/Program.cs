@@ -1,4 +1,4 @@
-// The start: plays the engine's part for one scene of the game's scripts, wired as the editor would
+// Plays the engine's part for one scene of the game's scripts, wired as the editor would
 // wire them, and prints what they do. Physics is not rebuilt: the hits are delivered by hand.
 using System;
 using TMPro;
